@@ -1,0 +1,13 @@
+using System.Windows;
+using tablePr.Properties;
+
+namespace tablePr
+{
+    /// <summary>
+    /// Логика взаимодействия для App.xaml
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+
+}

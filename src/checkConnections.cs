@@ -1,0 +1,23 @@
+using System.Net;
+using System.Net.NetworkInformation;
+
+namespace tablePr
+{
+    class checkСonnection
+    {
+        public static bool update()
+        {
+            try
+            {
+                Dns.GetHostEntry("updates.example");
+                return true;
+            }
+            catch
+            {
+
+                return false;
+            }
+
+        }
+    }
+}
