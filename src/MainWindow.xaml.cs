@@ -95,29 +95,35 @@ namespace tablePr
             {
                 if (checkСonnection.update())
                 {
-                    string webVersion = webClient.DownloadString("https://updates.example/index.html");
-                    if ((Convert.ToDouble(webVersion, CultureInfo.InvariantCulture)) != (Convert.ToDouble(programCurentVersion, CultureInfo.InvariantCulture)))
+                    try
                     {
-
-                        updateLabel.Content = "Доступно обновление с " + programCurentVersion + " до " + webVersion;
-                        System.Windows.Forms.DialogResult result2 = System.Windows.Forms.MessageBox.Show("Доступно обновление с " + programCurentVersion + " до " + webVersion + "" + "Вы уверенны что хотите обновится? ", "Подтверждение", MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk);
-                        if (result2 == System.Windows.Forms.DialogResult.Yes)
+                        string webVersion = webClient.DownloadString("https://updates.example/index.html");
+                        if ((Convert.ToDouble(webVersion, CultureInfo.InvariantCulture)) != (Convert.ToDouble(programCurentVersion, CultureInfo.InvariantCulture)))
                         {
 
-                            string thisprocessname = Path.GetFileName(Assembly.GetEntryAssembly().Location);
-                            webClient.DownloadFile("https://updates.example/table.exe", "table.exe");
-                            cmd("taskkill /f /im \"" + thisprocessname + "\"" + " && timeout /t 1 && del \"" + thisprocessname + "\"" + " && ren table.exe \"" + thisprocessname + "\"" + " && \"" + thisprocessname + "\"");
-                            updateLabel.Content = "Версия программы  (" + programCurentVersion + ")";
+                            updateLabel.Content = "Доступно обновление с " + programCurentVersion + " до " + webVersion;
+                            System.Windows.Forms.DialogResult result2 = System.Windows.Forms.MessageBox.Show("Доступно обновление с " + programCurentVersion + " до " + webVersion + "" + "Вы уверенны что хотите обновится? ", "Подтверждение", MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                            if (result2 == System.Windows.Forms.DialogResult.Yes)
+                            {
+
+                                string thisprocessname = Path.GetFileName(Assembly.GetEntryAssembly().Location);
+                                Directory.SetCurrentDirectory(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location));
+                                webClient.DownloadFile("https://updates.example/table.exe", "table.exe");
+                                cmd("taskkill /f /im \"" + thisprocessname + "\"" + " && timeout /t 1 && del \"" + thisprocessname + "\"" + " && ren table.exe \"" + thisprocessname + "\"" + " && \"" + thisprocessname + "\"");
+                                updateLabel.Content = "Версия программы  (" + programCurentVersion + ")";
+                            }
+
                         }
+                        else
+                        {
+                            updateLabel.Content = "Версия программы  (" + programCurentVersion + ")";
+                            if (cliclUser == true)
+                            System.Windows.Forms.MessageBox.Show("У вас последняя версия программы!", "CheckUpdate",MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 
+                        }
                     }
-                    else
-                    {
-                        updateLabel.Content = "Версия программы  (" + programCurentVersion + ")";
-                        if (cliclUser == true)
-                        System.Windows.Forms.MessageBox.Show("У вас последняя версия программы!", "CheckUpdate",MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
-
-                    }
+                    catch (WebException) { }
+                    catch (FormatException) { }
 
                 }
             }
@@ -335,7 +341,7 @@ namespace tablePr
 
         private void editRewenie_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (!char.IsDigit((char)KeyInterop.VirtualKeyFromKey(e.Key)) && e.Key != Key.Back)
+            if (!char.IsDigit((char)KeyInterop.VirtualKeyFromKey(e.Key)) && (e.Key < Key.NumPad0 || e.Key > Key.NumPad9) && e.Key != Key.Back)
             {
                 e.Handled = true;
             }
