@@ -93,7 +93,7 @@ namespace tablePr
         {
             using (var webClient = new WebClient())
             {
-                if (checkСonnection.update())
+                if (checkConnection.update())
                 {
                     try
                     {

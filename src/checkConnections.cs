@@ -3,7 +3,7 @@ using System.Net.NetworkInformation;
 
 namespace tablePr
 {
-    class checkСonnection
+    class checkConnection
     {
         public static bool update()
         {
