@@ -102,8 +102,8 @@ namespace tablePr
                         {
 
                             updateLabel.Content = "Доступно обновление с " + programCurentVersion + " до " + webVersion;
-                            System.Windows.Forms.DialogResult result2 = System.Windows.Forms.MessageBox.Show("Доступно обновление с " + programCurentVersion + " до " + webVersion + "" + "Вы уверенны что хотите обновится? ", "Подтверждение", MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk);
-                            if (result2 == System.Windows.Forms.DialogResult.Yes)
+                            System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show("Доступно обновление с " + programCurentVersion + " до " + webVersion + "" + "Вы уверенны что хотите обновится? ", "Подтверждение", MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                            if (result == System.Windows.Forms.DialogResult.Yes)
                             {
 
                                 string thisprocessname = Path.GetFileName(Assembly.GetEntryAssembly().Location);
@@ -248,13 +248,13 @@ namespace tablePr
             btn_CloseApp.BorderBrush = Brushes.Black;
             btn_CloseApp.Foreground = Brushes.White;
             rangeTable.Foreground = Brushes.Black;
-            SolidColorBrush editForeg = new SolidColorBrush(Color.FromArgb(80, 255, 255, 255));
+            SolidColorBrush editBackground = new SolidColorBrush(Color.FromArgb(80, 255, 255, 255));
             SolidColorBrush edirBord = new SolidColorBrush(Color.FromArgb(255, 0, 0, 0));
-            editRewenie.Background = editForeg;
+            editRewenie.Background = editBackground;
             editRewenie.Foreground = Brushes.Black;
             editRewenie.BorderBrush = edirBord; 
             SolidColorBrush edirBordBtn = new SolidColorBrush(Color.FromArgb(255, 0, 0, 0));
-            btnAnswer.Background = editForeg;
+            btnAnswer.Background = editBackground;
             btnAnswer.BorderBrush = edirBordBtn;
             btnAnswer.Foreground = Brushes.Black;
 
@@ -302,13 +302,13 @@ namespace tablePr
             btn_CloseApp.BorderBrush = Brushes.White;
             btn_CloseApp.Foreground = Brushes.White;
             rangeTable.Foreground = Brushes.Black;
-            SolidColorBrush editForeg = new SolidColorBrush(Color.FromArgb(80, 0, 0, 0));
+            SolidColorBrush editBackground = new SolidColorBrush(Color.FromArgb(80, 0, 0, 0));
             SolidColorBrush edirBord = new SolidColorBrush(Color.FromArgb(255, 170, 170, 170));
-            editRewenie.Background = editForeg;
+            editRewenie.Background = editBackground;
             editRewenie.Foreground = Brushes.White;
             editRewenie.BorderBrush = edirBord;
             SolidColorBrush edirBordBtn = new SolidColorBrush(Color.FromArgb(255, 112, 112, 112));
-            btnAnswer.Background = editForeg;
+            btnAnswer.Background = editBackground;
             btnAnswer.BorderBrush = edirBordBtn;
             btnAnswer.Foreground = Brushes.White;
             SolidColorBrush expandert = new SolidColorBrush(Color.FromArgb(0, 0, 0,0));
