@@ -386,8 +386,6 @@ namespace tablePr
             editRewenie.IsEnabled = true;
             btnAnswer.IsEnabled = true;
             btnAnswer.Visibility = Visibility.Visible;
-            btnAnswer.IsEnabled = true;
-            btnAnswer.Visibility = Visibility.Visible;
             answer.Visibility = Visibility.Visible;
             answer.IsEnabled = true;
             Diapazon.Visibility = Visibility.Visible;
